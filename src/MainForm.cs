@@ -1179,7 +1179,7 @@ namespace PSTUploadApplication.Forms
         /// Formats size bytes for human readability.
         /// </summary>
         ///<param name="bytes">bytes to format</param> 
-        private static string FormatSize(Int64 bytes)
+        internal static string FormatSize(Int64 bytes)
         {
             // Each pass divides by 1024 while the rounded quotient is still at least 1. For
             // example, 1,536 bytes gives 1.5 and counter 1, which prints "1.5KB". For 600 bytes,
