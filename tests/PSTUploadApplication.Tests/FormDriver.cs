@@ -80,25 +80,35 @@ namespace PSTUploadApplication.Tests
             {
                 uiWork.Add(() =>
                 {
-                    FormDriver driver = new FormDriver { Form = new MainForm() };
-                    System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer { Interval = 50 };
-                    dialogs.Tick += driver.AnswerDialogs;
-                    dialogs.Start();
-                    driver.Form.Shown += (sender, e) =>
+                    try
                     {
-                        try
+                        FormDriver driver = new FormDriver { Form = new MainForm() };
+                        System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer { Interval = 50 };
+                        dialogs.Tick += driver.AnswerDialogs;
+                        dialogs.Start();
+                        driver.Form.Shown += (sender, e) =>
                         {
-                            script(driver);
-                        }
-                        catch (Exception ex)
-                        {
-                            failure = ex;
-                        }
-                        driver.Press("btnExit");
-                    };
-                    Application.Run(driver.Form);
-                    dialogs.Dispose();
-                    done.Set();
+                            try
+                            {
+                                script(driver);
+                            }
+                            catch (Exception ex)
+                            {
+                                failure = ex;
+                            }
+                            driver.Press("btnExit");
+                        };
+                        Application.Run(driver.Form);
+                        dialogs.Dispose();
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ex;
+                    }
+                    finally
+                    {
+                        done.Set();
+                    }
                 });
                 done.Wait();
             }
