@@ -118,7 +118,7 @@ namespace PSTUploadApplication.Forms
             this.listViewUploadJobs.Location = new System.Drawing.Point(3, 3);
             this.listViewUploadJobs.MultiSelect = false;
             this.listViewUploadJobs.Name = "listViewUploadJobs";
-            this.listViewUploadJobs.Scrollable = false;
+            this.listViewUploadJobs.Scrollable = true;
             this.listViewUploadJobs.Size = new System.Drawing.Size(978, 211);
             this.listViewUploadJobs.TabIndex = 0;
             this.listViewUploadJobs.UseCompatibleStateImageBehavior = false;

@@ -72,8 +72,9 @@ namespace PSTUploadApplication.Forms
         {
             // Closing the window only hides it to the tray. exitApp is set by the two Exit
             // handlers just before Application.Exit, which raises this event again and then lets
-            // it through.
-            if (!exitApp)
+            // it through. A close that the user did not ask for, such as a Windows shutdown, is
+            // let through too; the job file is saved at every change of a job's status.
+            if (!exitApp && e.CloseReason == CloseReason.UserClosing)
             {
                 e.Cancel = true;
                 Hide();
@@ -283,11 +284,15 @@ namespace PSTUploadApplication.Forms
                 // BeginUpload returns both when the upload finishes and after a stop.
                 // CancellationPending is what tells the two apart. Setting e.Cancel makes
                 // RunWorkerCompleted see Cancelled, so a stopped job is not marked Complete there.
+                // This runs on the worker's thread, so the row's labels are set on the UI thread.
                 if (job.WorkerTread.CancellationPending)
                 {
-                    job.FileSizeProgress.Text = job.progressStatusString;
-                    job.JobStatus = JobStatus.Stopped;
-                    job.JobStatusLabel.Text = JobStatus.Stopped.ToString();
+                    Invoke(new MethodInvoker(() =>
+                    {
+                        job.FileSizeProgress.Text = job.progressStatusString;
+                        job.JobStatus = JobStatus.Stopped;
+                        job.JobStatusLabel.Text = JobStatus.Stopped.ToString();
+                    }));
                     e.Cancel = true;
                     e.Result = job;
                 }
@@ -339,10 +344,9 @@ namespace PSTUploadApplication.Forms
             {
                 try
                 {
-                    // The failing job is found only by its file path appearing inside the
-                    // exception message. If no path matches, job is null, and the first member
-                    // access throws into the catch below.
-                    FileUploadJob job = uploadJobs.FirstOrDefault(j => e.Error.Message.Contains(j.FilePath));
+                    // The failing job is the one that this worker ran. If the job has been deleted
+                    // since, job is null, and the first member access throws into the catch below.
+                    FileUploadJob job = uploadJobs.FirstOrDefault(j => j.WorkerTread == sender);
                     job.FileSizeProgress.Text = job.progressStatusString;
                     job.JobStatus = JobStatus.Stopped;
                     job.JobStatusLabel.Text = "Error";
@@ -406,17 +410,17 @@ namespace PSTUploadApplication.Forms
                     {
                         pstFileInfo.FileSize = foundFile.Length.ToString() + "B";
                     }
-                    else if (foundFile.Length > 1023 && foundFile.Length < 1024000)
+                    else if (foundFile.Length > 1023 && foundFile.Length < 1048576)
                     {
                         int bytesToKB = (int)foundFile.Length / 1024;
                         pstFileInfo.FileSize = bytesToKB.ToString() + "KB";
                     }
-                    else if (foundFile.Length > 1023999 && foundFile.Length < 1048576000)
+                    else if (foundFile.Length > 1048575 && foundFile.Length < 1073741824)
                     {
                         int bytesToMB = (int)foundFile.Length / 1048576;
                         pstFileInfo.FileSize = bytesToMB.ToString() + "MB";
                     }
-                    else if (foundFile.Length > 1048575999)
+                    else if (foundFile.Length > 1073741823)
                     {
                         int bytesToGB = (int)(foundFile.Length / 1073741824);
                         pstFileInfo.FileSize = bytesToGB.ToString() + "GB";
@@ -430,9 +434,10 @@ namespace PSTUploadApplication.Forms
                     resultFilePaths.Add(pstFileInfo);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                MessageBoxEx.Show(this, ex.Message, "Search Error", MessageBoxButtons.OK);
+                // RunWorkerCompleted shows the error on the UI thread and reports the search failed.
+                throw;
             }
         }
 
@@ -488,8 +493,8 @@ namespace PSTUploadApplication.Forms
             foreach (var uploadJob in uploadJobs)
             {
                 // Only New and Stopped jobs are restarted. Complete and Uploading jobs are left
-                // untouched.
-                if (uploadJob.JobStatus == JobStatus.New || uploadJob.JobStatus == JobStatus.Stopped)
+                // untouched, and so is a stopped job whose worker has not ended yet.
+                if ((uploadJob.JobStatus == JobStatus.New || uploadJob.JobStatus == JobStatus.Stopped) && !uploadJob.WorkerTread.IsBusy)
                 {
                     uploadJob.JobStatus = JobStatus.Uploading;
                     uploadJob.JobStatusLabel.Text = JobStatus.Uploading.ToString();
@@ -600,7 +605,7 @@ namespace PSTUploadApplication.Forms
                     {
                         foreach (FileUploadJob uploadJob in uploadJobs)
                         {
-                            if (uploadJob.JobStatus == JobStatus.New || uploadJob.JobStatus == JobStatus.Stopped || uploadJob.JobStatus == JobStatus.Uploading)
+                            if ((uploadJob.JobStatus == JobStatus.New || uploadJob.JobStatus == JobStatus.Stopped || uploadJob.JobStatus == JobStatus.Uploading) && !uploadJob.WorkerTread.IsBusy)
                             {
                                 uploadJob.JobStatus = JobStatus.Uploading;
                                 uploadJob.JobStatusLabel.Text = JobStatus.Uploading.ToString();
@@ -681,17 +686,17 @@ namespace PSTUploadApplication.Forms
                         {
                             pstFileInfo.FileSize = foundFile.Length.ToString() + "B";
                         }
-                        else if (foundFile.Length > 1023 && foundFile.Length < 1024000)
+                        else if (foundFile.Length > 1023 && foundFile.Length < 1048576)
                         {
                             int bytesToKB = (int)foundFile.Length / 1024;
                             pstFileInfo.FileSize = bytesToKB.ToString() + "KB";
                         }
-                        else if (foundFile.Length > 1023999 && foundFile.Length < 1048576000)
+                        else if (foundFile.Length > 1048575 && foundFile.Length < 1073741824)
                         {
                             int bytesToMB = (int)foundFile.Length / 1048576;
                             pstFileInfo.FileSize = bytesToMB.ToString() + "MB";
                         }
-                        else if (foundFile.Length > 1048575999)
+                        else if (foundFile.Length > 1073741823)
                         {
                             int bytesToGB = (int)(foundFile.Length / 1073741824);
                             pstFileInfo.FileSize = bytesToGB.ToString() + "GB";
@@ -778,10 +783,10 @@ namespace PSTUploadApplication.Forms
                             else
                             {
                                 string url = "";
-                                // The job number follows the list count, so the third job added to
-                                // a list of two gets 3. It becomes the key that names the row's
+                                // The job number is one more than the highest in the list, so no
+                                // two rows share one. It becomes the key that names the row's
                                 // overlay controls.
-                                jobNum = uploadJobs.Count + 1;
+                                jobNum = uploadJobs.Select(j => j.JobNum).DefaultIfEmpty().Max() + 1;
                                 var fileSize = new Label();
                                 // The size label starts with the search list's size text, held in
                                 // subitem 2.
@@ -999,7 +1004,7 @@ namespace PSTUploadApplication.Forms
             foreach (ListViewItem item in listViewUploadJobs.SelectedItems)
             {
                 var job = uploadJobs.FirstOrDefault(j => j.FilePath == item.SubItems[1].Text);
-                if (job.JobStatus == JobStatus.New || job.JobStatus == JobStatus.Stopped)
+                if ((job.JobStatus == JobStatus.New || job.JobStatus == JobStatus.Stopped) && !job.WorkerTread.IsBusy)
                 {
                     job.JobStatus = JobStatus.Uploading;
                     job.JobStatusLabel.Text = JobStatus.Uploading.ToString();

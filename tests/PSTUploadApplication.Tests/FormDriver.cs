@@ -51,6 +51,8 @@ namespace PSTUploadApplication.Tests
             {
                 Directory.Delete(TestFolder, true);
             }
+            // A control that a worker touches off the UI thread throws, as it does under a debugger.
+            Control.CheckForIllegalCrossThreadCalls = true;
             Thread ui = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());

@@ -10,7 +10,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
@@ -97,19 +99,53 @@ namespace PSTUploadApplication.Tests
                 driver.Browse(path);
                 driver.AddUploadJobs(path);
                 driver.Press("btnStopPSTUploads");
+                // A start before the stopped worker has ended leaves the job to that worker.
+                driver.Press("btnUploadPST");
                 Assert.Equal("Stopped", driver.WaitForJob(path));
                 Assert.False(FormDriver.Blob(FormDriver.Job(path).UploadUrl).Exists());
 
                 driver.Press("btnUploadPST");
                 Assert.Equal("Complete", driver.WaitForJob(path));
                 Assert.Equal(File.ReadAllBytes(path), Uploaded(path));
+                Assert.Single(Regex.Matches(Log(), "Upload Completed for file " + Regex.Escape(path)));
 
                 driver.Press("btnRemoveAllPSTJobs");
                 ListView jobs = driver.Get<ListView>("listViewUploadJobs");
                 Assert.Empty(jobs.Items);
                 Assert.Empty(jobs.Controls);
                 Assert.Equal("{\"UploadJobs\":[]}", File.ReadAllText(Path.Combine(FormDriver.DataFolder, "UploadJobs.json")));
+                Assert.Equal(new[] { "Confirm Upload", "Confirm Upload Job Deletion" }, driver.Captions);
             });
+        }
+
+        [Fact]
+        public void JobList_ScrollsToEverySavedJob_AndAJobAddedAfterADeletionGetsANumberOfItsOwn()
+        {
+            // More saved jobs than the list shows at once.
+            List<SerializeUploadJob> saved = Enumerable.Range(1, 20).Select(n => new SerializeUploadJob(n, n + ".pst", "/saved/" + n + ".pst", "", JobStatus.Complete, "id-" + n)).ToList();
+            Directory.CreateDirectory(FormDriver.DataFolder);
+            File.WriteAllText(Path.Combine(FormDriver.DataFolder, "UploadJobs.json"), JsonSerializer.Serialize(new FileUploadJobCollection(saved)));
+            string path = FormDriver.TempFile("added.pst", 1000);
+            FormDriver.Run(driver =>
+            {
+                ListView jobs = driver.Get<ListView>("listViewUploadJobs");
+                jobs.Items[19].EnsureVisible();
+                driver.Raise("listViewUploadJobs_Click", jobs, EventArgs.Empty);
+                Label status = FormDriver.Job("/saved/20.pst").JobStatusLabel;
+                Assert.True(jobs.ClientRectangle.Contains(status.Bounds));
+
+                driver.Press("btnLogin");
+                jobs.Items[9].Selected = true;
+                driver.Press("toolStripMenuDeleteJob");
+                driver.Browse(path);
+                driver.AddUploadJobs(path);
+                Assert.Equal("Complete", driver.WaitForJob(path));
+                jobs.Items[19].Selected = true;
+                driver.Press("toolStripMenuDeleteJob");
+                Assert.Equal(19, jobs.Items.Count);
+                Assert.Equal(3 * 19, jobs.Controls.Count);
+                Assert.Same(jobs, status.Parent);
+            }, keepJobs: true);
         }
 
         [Fact]
@@ -199,16 +235,6 @@ namespace PSTUploadApplication.Tests
             job.WorkerTread = NewJob(path).WorkerTread;
             service.UploadBlockBlob(path, job, "tests");
             Assert.Equal(original, blob.DownloadContent().Value.Content.ToArray());
-        }
-
-        [Fact]
-        public void UploadBlockBlob_Failure_NamesTheFileThatTheFormLooksTheJobUpBy()
-        {
-            string path = FormDriver.TempFile("refused.pst", 1000);
-            BlobUploadService service = new BlobUploadService("examplestorageaccount", "nosuchcontainer");
-            service.Login();
-            Exception error = Assert.ThrowsAny<Exception>(() => service.UploadBlockBlob(path, NewJob(path), "tests"));
-            Assert.Contains(path, error.Message);
         }
 
         [Fact]

@@ -59,7 +59,7 @@ namespace PSTUploadApplication.Classes.Utilities
         /// reporting "sent/total" through the job's worker after each block. When the worker is
         /// cancelled it returns between blocks and leaves the staged blocks uncommitted, and the
         /// next run of the job stages only the blocks that are not staged yet. A failure is thrown
-        /// again with FileLoc in its message, which is how the form finds the failing job.
+        /// again with FileLoc in its message, so that the error shown names the file.
         /// </summary>
         /// <param name="FileLoc">String of the location of the file to be uploaded</param>
         public void UploadBlockBlob(string FileLoc, FileUploadJob job, string samAccount)
