@@ -131,7 +131,7 @@ namespace PSTUploadApplication.Forms
                 {
                     uploadJob.JobStatus = JobStatus.Stopped;
                     uploadJob.JobStatusLabel.Text = JobStatus.Stopped.ToString();
-                    uploadJob.WorkerTread.CancelAsync();
+                    uploadJob.WorkerThread.CancelAsync();
                 }
             }
             SerializeUploadJobs();
@@ -249,12 +249,12 @@ namespace PSTUploadApplication.Forms
         /// </summary>
         private void InitializeUploadBackgroundWorker(FileUploadJob job)
         {
-            job.WorkerTread = new System.ComponentModel.BackgroundWorker();
-            job.WorkerTread.DoWork += new System.ComponentModel.DoWorkEventHandler(uploadPSTBackgroundWorker_DoWork);
-            job.WorkerTread.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(uploadPSTBackgroundWorker_RunWorkerCompleted);
-            job.WorkerTread.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(uploadPSTBackgroundWorker_ProgressChanged);
-            job.WorkerTread.WorkerReportsProgress = true;
-            job.WorkerTread.WorkerSupportsCancellation = true;
+            job.WorkerThread = new System.ComponentModel.BackgroundWorker();
+            job.WorkerThread.DoWork += new System.ComponentModel.DoWorkEventHandler(uploadPSTBackgroundWorker_DoWork);
+            job.WorkerThread.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(uploadPSTBackgroundWorker_RunWorkerCompleted);
+            job.WorkerThread.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(uploadPSTBackgroundWorker_ProgressChanged);
+            job.WorkerThread.WorkerReportsProgress = true;
+            job.WorkerThread.WorkerSupportsCancellation = true;
         }
 
         /// <summary>
@@ -264,9 +264,9 @@ namespace PSTUploadApplication.Forms
         {
             // RunWorkerAsync throws while a worker is busy, so a running worker is left alone. The
             // job is passed as the argument, and DoWork reads it back from e.Argument.
-            if (!job.WorkerTread.IsBusy)
+            if (!job.WorkerThread.IsBusy)
             {
-                job.WorkerTread.RunWorkerAsync(job);
+                job.WorkerThread.RunWorkerAsync(job);
                 WriteLog(DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss") + " - Upload Started for file " + job.FilePath);
             }
         }
@@ -285,7 +285,7 @@ namespace PSTUploadApplication.Forms
                 // CancellationPending is what tells the two apart. Setting e.Cancel makes
                 // RunWorkerCompleted see Cancelled, so a stopped job is not marked Complete there.
                 // This runs on the worker's thread, so the row's labels are set on the UI thread.
-                if (job.WorkerTread.CancellationPending)
+                if (job.WorkerThread.CancellationPending)
                 {
                     Invoke(new MethodInvoker(() =>
                     {
@@ -346,7 +346,7 @@ namespace PSTUploadApplication.Forms
                 {
                     // The failing job is the one that this worker ran. If the job has been deleted
                     // since, job is null, and the first member access throws into the catch below.
-                    FileUploadJob job = uploadJobs.FirstOrDefault(j => j.WorkerTread == sender);
+                    FileUploadJob job = uploadJobs.FirstOrDefault(j => j.WorkerThread == sender);
                     job.FileSizeProgress.Text = job.progressStatusString;
                     job.JobStatus = JobStatus.Stopped;
                     job.JobStatusLabel.Text = "Error";
@@ -494,7 +494,7 @@ namespace PSTUploadApplication.Forms
             {
                 // Only New and Stopped jobs are restarted. Complete and Uploading jobs are left
                 // untouched, and so is a stopped job whose worker has not ended yet.
-                if ((uploadJob.JobStatus == JobStatus.New || uploadJob.JobStatus == JobStatus.Stopped) && !uploadJob.WorkerTread.IsBusy)
+                if ((uploadJob.JobStatus == JobStatus.New || uploadJob.JobStatus == JobStatus.Stopped) && !uploadJob.WorkerThread.IsBusy)
                 {
                     uploadJob.JobStatus = JobStatus.Uploading;
                     uploadJob.JobStatusLabel.Text = JobStatus.Uploading.ToString();
@@ -514,7 +514,7 @@ namespace PSTUploadApplication.Forms
                 {
                     uploadJob.JobStatus = JobStatus.Stopped;
                     uploadJob.JobStatusLabel.Text = JobStatus.Stopped.ToString();
-                    uploadJob.WorkerTread.CancelAsync();
+                    uploadJob.WorkerThread.CancelAsync();
                 }
             }
             SerializeUploadJobs();
@@ -540,7 +540,7 @@ namespace PSTUploadApplication.Forms
                             //Stop any uploading jobs first.
                             job.JobStatus = JobStatus.Stopped;
                             job.JobStatusLabel.Text = JobStatus.Stopped.ToString();
-                            job.WorkerTread.CancelAsync();
+                            job.WorkerThread.CancelAsync();
                         }
                         // Matching controls are gathered first and removed afterwards, so the
                         // Controls collection is not changed while it is being enumerated.
@@ -605,7 +605,7 @@ namespace PSTUploadApplication.Forms
                     {
                         foreach (FileUploadJob uploadJob in uploadJobs)
                         {
-                            if ((uploadJob.JobStatus == JobStatus.New || uploadJob.JobStatus == JobStatus.Stopped || uploadJob.JobStatus == JobStatus.Uploading) && !uploadJob.WorkerTread.IsBusy)
+                            if ((uploadJob.JobStatus == JobStatus.New || uploadJob.JobStatus == JobStatus.Stopped || uploadJob.JobStatus == JobStatus.Uploading) && !uploadJob.WorkerThread.IsBusy)
                             {
                                 uploadJob.JobStatus = JobStatus.Uploading;
                                 uploadJob.JobStatusLabel.Text = JobStatus.Uploading.ToString();
@@ -1004,7 +1004,7 @@ namespace PSTUploadApplication.Forms
             foreach (ListViewItem item in listViewUploadJobs.SelectedItems)
             {
                 var job = uploadJobs.FirstOrDefault(j => j.FilePath == item.SubItems[1].Text);
-                if ((job.JobStatus == JobStatus.New || job.JobStatus == JobStatus.Stopped) && !job.WorkerTread.IsBusy)
+                if ((job.JobStatus == JobStatus.New || job.JobStatus == JobStatus.Stopped) && !job.WorkerThread.IsBusy)
                 {
                     job.JobStatus = JobStatus.Uploading;
                     job.JobStatusLabel.Text = JobStatus.Uploading.ToString();
@@ -1025,7 +1025,7 @@ namespace PSTUploadApplication.Forms
                 {
                     job.JobStatus = JobStatus.Stopped;
                     job.JobStatusLabel.Text = JobStatus.Stopped.ToString();
-                    job.WorkerTread.CancelAsync();
+                    job.WorkerThread.CancelAsync();
                 }
                 // MultiSelect is off, so this loop saves at most once.
                 SerializeUploadJobs();
@@ -1050,7 +1050,7 @@ namespace PSTUploadApplication.Forms
                         //Stop any uploading jobs first.
                         job.JobStatus = JobStatus.Stopped;
                         job.JobStatusLabel.Text = JobStatus.Stopped.ToString();
-                        job.WorkerTread.CancelAsync();
+                        job.WorkerThread.CancelAsync();
                     }
                     // Matching controls are gathered first and removed afterwards, so the Controls
                     // collection is not changed while it is being enumerated.

@@ -201,7 +201,7 @@ namespace PSTUploadApplication.Tests
         /// </summary>
         public string WaitForJob(string path)
         {
-            WaitFor(() => !Job(path).WorkerTread.IsBusy);
+            WaitFor(() => !Job(path).WorkerThread.IsBusy);
             return Job(path).JobStatusLabel.Text;
         }
 

@@ -221,7 +221,7 @@ namespace PSTUploadApplication.Tests
             BlobUploadService service = new BlobUploadService("examplestorageaccount", "psttest2");
             service.Login();
             FileUploadJob job = NewJob(path);
-            job.WorkerTread.ProgressChanged += (sender, e) => job.WorkerTread.CancelAsync();
+            job.WorkerThread.ProgressChanged += (sender, e) => job.WorkerThread.CancelAsync();
             service.UploadBlockBlob(path, job, "tests");
             BlockBlobClient blob = FormDriver.Blob(job.UploadUrl);
             Assert.Single(blob.GetBlockList(BlockListTypes.Uncommitted).Value.UncommittedBlocks);
@@ -232,7 +232,7 @@ namespace PSTUploadApplication.Tests
             byte[] changed = (byte[])original.Clone();
             changed[0] ^= 0xFF;
             File.WriteAllBytes(path, changed);
-            job.WorkerTread = NewJob(path).WorkerTread;
+            job.WorkerThread = NewJob(path).WorkerThread;
             service.UploadBlockBlob(path, job, "tests");
             Assert.Equal(original, blob.DownloadContent().Value.Content.ToArray());
         }

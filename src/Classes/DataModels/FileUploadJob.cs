@@ -23,9 +23,9 @@ namespace PSTUploadApplication.Classes.DataModels
         /// </summary>
         public string progressStatusString { get; set; }
         public string UniqueID { get; set; }
-        public BackgroundWorker WorkerTread { get; set; }
+        public BackgroundWorker WorkerThread { get; set; }
 
-        public FileUploadJob(int jobNum, string fileName, string filePath, Label fileSizeProgress, string uploadUrl, ProgressBar jobProgress, JobStatus jobStatus, Label jobStatusLabel, string progressStatusString, string uniqueID, BackgroundWorker workerTread)
+        public FileUploadJob(int jobNum, string fileName, string filePath, Label fileSizeProgress, string uploadUrl, ProgressBar jobProgress, JobStatus jobStatus, Label jobStatusLabel, string progressStatusString, string uniqueID, BackgroundWorker workerThread)
         {
             JobNum = jobNum;
             FileName = fileName;
@@ -37,7 +37,7 @@ namespace PSTUploadApplication.Classes.DataModels
             JobStatusLabel = jobStatusLabel;
             this.progressStatusString = progressStatusString;
             UniqueID = uniqueID;
-            WorkerTread = workerTread;
+            WorkerThread = workerThread;
         }
     }
 }

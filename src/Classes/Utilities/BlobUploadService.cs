@@ -77,7 +77,7 @@ namespace PSTUploadApplication.Classes.Utilities
                     long total = file.Length;
                     while (file.Position < total)
                     {
-                        if (job.WorkerTread.CancellationPending)
+                        if (job.WorkerThread.CancellationPending)
                         {
                             return;
                         }
@@ -95,7 +95,7 @@ namespace PSTUploadApplication.Classes.Utilities
                         }
                         blockIds.Add(blockId);
                         job.progressStatusString = MainForm.FormatSize(file.Position) + "/" + MainForm.FormatSize(total);
-                        job.WorkerTread.ReportProgress((int)(file.Position * 100 / total), job);
+                        job.WorkerThread.ReportProgress((int)(file.Position * 100 / total), job);
                     }
                 }
                 blob.CommitBlockList(blockIds);
