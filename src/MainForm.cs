@@ -111,8 +111,7 @@ namespace PSTUploadApplication.Forms
         {
             try
             {
-                string blobName = blobUploadService.ListFirstContainerBlob(storageAccountName, containerName);
-                return blobName;
+                return blobUploadService.ListFirstContainerBlob(storageAccountName, containerName);
             }
             catch (Exception ex)
             {
@@ -226,11 +225,9 @@ namespace PSTUploadApplication.Forms
 
             string jsonString = File.ReadAllText(dir);
             var container = JsonSerializer.Deserialize<FileUploadJobCollection>(jsonString);
-            List<SerializeUploadJob> serializeJobs = new List<SerializeUploadJob>();
-            serializeJobs = container.UploadJobs;
+            List<SerializeUploadJob> serializeJobs = container.UploadJobs;
 
             uploadJobs = new List<FileUploadJob>();
-            int i = 1;
 
             //Re-creating Upload job list
             foreach (SerializeUploadJob serializeJob in serializeJobs)
@@ -240,7 +237,6 @@ namespace PSTUploadApplication.Forms
                 var uploadJob = new FileUploadJob(serializeJob.JobNum, serializeJob.FileName, serializeJob.FilePath, new Label(), serializeJob.UploadUrl, new ProgressBar(), serializeJob.JobStatus, statusLabel, "", serializeJob.UniqueID, new BackgroundWorker());
                 InitializeUploadBackgroundWorker(uploadJob);
                 uploadJobs.Add(uploadJob);
-                i++;
             }
         }
 
@@ -393,8 +389,7 @@ namespace PSTUploadApplication.Forms
             try
             {
                 //Getting list of file info for the found PSTs
-                List<FileSystemInfo> fileInfos = new List<FileSystemInfo>();
-                fileInfos = FileSearcher.GetPSTFiles(searchPSTBackgroundWorker);
+                List<FileSystemInfo> fileInfos = FileSearcher.GetPSTFiles(searchPSTBackgroundWorker);
 
                 //parsing fileinfo into PSTFileInfo list
                 foreach (FileSystemInfo file in fileInfos)
@@ -573,7 +568,7 @@ namespace PSTUploadApplication.Forms
                 // The buttons are enabled only after both the login and the container check
                 // succeed. Any exception leaves them disabled and shows the error.
                 AzureLogin("examplestorageaccount", "psttest2");
-                string firstCloudBlob = GetFirstContainerBlob("examplestorageaccount", "psttest2");
+                GetFirstContainerBlob("examplestorageaccount", "psttest2");
                 btnBrowse.Enabled = true;
                 btnSearchPST.Enabled = true;
                 btnStopSearch.Enabled = true;
@@ -793,9 +788,7 @@ namespace PSTUploadApplication.Forms
                                 fileSize.Text = item.SubItems[2].Text;
                                 var statusLabel = new Label();
                                 statusLabel.Text = JobStatus.New.ToString();
-                                Guid guid = default(System.Guid);
-                                guid = Guid.NewGuid();
-                                string uniqueID = guid.ToString();
+                                string uniqueID = Guid.NewGuid().ToString();
                                 uploadJobs.Add(new FileUploadJob(jobNum, item.SubItems[0].Text, item.SubItems[1].Text, fileSize, url, new ProgressBar(), JobStatus.New, statusLabel, "", uniqueID, new BackgroundWorker()));
                             }
                         }
@@ -861,10 +854,7 @@ namespace PSTUploadApplication.Forms
         // Handler for LV mouse click event to keep the progress graph visible in place when lv is scrolled
         private void listViewUploadJobs_Click(object sender, EventArgs e)
         {
-            ListView.ListViewItemCollection listView = listViewUploadJobs.Items;
-            Control.ControlCollection controls = listViewUploadJobs.Controls;
-
-            foreach (ListViewItem item in listView)
+            foreach (ListViewItem item in listViewUploadJobs.Items)
             {
                 string key = item.SubItems[5].Text;
 
@@ -892,10 +882,7 @@ namespace PSTUploadApplication.Forms
         //Controls moved to position of edited column :D
         private void listViewUploadJobs_ColumnWidthChanged(object sender, EventArgs e)
         {
-            ListView.ListViewItemCollection listView = listViewUploadJobs.Items;
-            Control.ControlCollection controls = listViewUploadJobs.Controls;
-
-            foreach (ListViewItem item in listView)
+            foreach (ListViewItem item in listViewUploadJobs.Items)
             {
                 string key = item.SubItems[5].Text;
 
@@ -923,10 +910,7 @@ namespace PSTUploadApplication.Forms
         //Controls moved to position of edited column whilst sliding (before the column is released)
         private void listViewUploadJobs_ColumnWidthChanging(object sender, EventArgs e)
         {
-            ListView.ListViewItemCollection listView = listViewUploadJobs.Items;
-            Control.ControlCollection controls = listViewUploadJobs.Controls;
-
-            foreach (ListViewItem item in listView)
+            foreach (ListViewItem item in listViewUploadJobs.Items)
             {
                 string key = item.SubItems[5].Text;
 
@@ -1100,7 +1084,6 @@ namespace PSTUploadApplication.Forms
             var r11 = item.SubItems[2].Bounds;
             jobStatusLabel.SetBounds(r11.X, r11.Y, r11.Width, r11.Height);
             jobStatusLabel.Name = "lblJobStatus" + key;
-            jobStatusLabel.Text = jobStatusLabel.Text;
             listViewUploadJobs.Controls.Add(jobStatusLabel);
             #endregion
 
@@ -1192,7 +1175,7 @@ namespace PSTUploadApplication.Forms
             // decimal Math.Round uses banker's rounding, so an exact half such as 512/1024 = 0.5
             // rounds to 0 and prints "512.0Bytes".
             int counter = 0;
-            decimal number = (decimal)bytes;
+            decimal number = bytes;
             while (Math.Round(number / 1024) >= 1)
             {
                 number /= 1024;
