@@ -859,22 +859,22 @@ namespace PSTUploadApplication.Forms
                 string key = item.SubItems[5].Text;
 
                 //Status
-                var r11 = item.SubItems[2].Bounds;
-                var lbl1 = listViewUploadJobs.Controls.OfType<Label>().FirstOrDefault(q => q.Name == "lblJobStatus" + key);
-                lbl1.SetBounds(r11.X, r11.Y, r11.Width, r11.Height);
+                var statusBounds = item.SubItems[2].Bounds;
+                var statusLabel = listViewUploadJobs.Controls.OfType<Label>().FirstOrDefault(q => q.Name == "lblJobStatus" + key);
+                statusLabel.SetBounds(statusBounds.X, statusBounds.Y, statusBounds.Width, statusBounds.Height);
                 //Status
 
 
                 //File size
-                var r21 = item.SubItems[3].Bounds;
-                var lbl2 = listViewUploadJobs.Controls.OfType<Label>().FirstOrDefault(q => q.Name == "lblFileSize" + key);
-                lbl2.SetBounds(r21.X, r21.Y, r21.Width, r21.Height);
+                var sizeBounds = item.SubItems[3].Bounds;
+                var sizeLabel = listViewUploadJobs.Controls.OfType<Label>().FirstOrDefault(q => q.Name == "lblFileSize" + key);
+                sizeLabel.SetBounds(sizeBounds.X, sizeBounds.Y, sizeBounds.Width, sizeBounds.Height);
                 //File size
 
                 //Progress
-                var r = item.SubItems[4].Bounds;
+                var progressBounds = item.SubItems[4].Bounds;
                 var pb = listViewUploadJobs.Controls.OfType<ProgressBar>().FirstOrDefault(q => q.Name == key);
-                pb.SetBounds(r.X, r.Y, r.Width, r.Height);
+                pb.SetBounds(progressBounds.X, progressBounds.Y, progressBounds.Width, progressBounds.Height);
                 //Progress
             }
         }
@@ -887,22 +887,22 @@ namespace PSTUploadApplication.Forms
                 string key = item.SubItems[5].Text;
 
                 //Status
-                var r11 = item.SubItems[2].Bounds;
-                var lbl1 = listViewUploadJobs.Controls.OfType<Label>().FirstOrDefault(q => q.Name == "lblJobStatus" + key);
-                lbl1.SetBounds(r11.X, r11.Y, r11.Width, r11.Height);
+                var statusBounds = item.SubItems[2].Bounds;
+                var statusLabel = listViewUploadJobs.Controls.OfType<Label>().FirstOrDefault(q => q.Name == "lblJobStatus" + key);
+                statusLabel.SetBounds(statusBounds.X, statusBounds.Y, statusBounds.Width, statusBounds.Height);
                 //Status
 
 
                 //File size
-                var r21 = item.SubItems[3].Bounds;
-                var lbl2 = listViewUploadJobs.Controls.OfType<Label>().FirstOrDefault(q => q.Name == "lblFileSize" + key);
-                lbl2.SetBounds(r21.X, r21.Y, r21.Width, r21.Height);
+                var sizeBounds = item.SubItems[3].Bounds;
+                var sizeLabel = listViewUploadJobs.Controls.OfType<Label>().FirstOrDefault(q => q.Name == "lblFileSize" + key);
+                sizeLabel.SetBounds(sizeBounds.X, sizeBounds.Y, sizeBounds.Width, sizeBounds.Height);
                 //File size
 
                 //Progress
-                var r = item.SubItems[4].Bounds;
+                var progressBounds = item.SubItems[4].Bounds;
                 var pb = listViewUploadJobs.Controls.OfType<ProgressBar>().FirstOrDefault(q => q.Name == key);
-                pb.SetBounds(r.X, r.Y, r.Width, r.Height);
+                pb.SetBounds(progressBounds.X, progressBounds.Y, progressBounds.Width, progressBounds.Height);
                 //Progress
             }
         }
@@ -915,22 +915,22 @@ namespace PSTUploadApplication.Forms
                 string key = item.SubItems[5].Text;
 
                 //Status
-                var r11 = item.SubItems[2].Bounds;
-                var lbl1 = listViewUploadJobs.Controls.OfType<Label>().FirstOrDefault(q => q.Name == "lblJobStatus" + key);
-                lbl1.SetBounds(r11.X, r11.Y, r11.Width, r11.Height);
+                var statusBounds = item.SubItems[2].Bounds;
+                var statusLabel = listViewUploadJobs.Controls.OfType<Label>().FirstOrDefault(q => q.Name == "lblJobStatus" + key);
+                statusLabel.SetBounds(statusBounds.X, statusBounds.Y, statusBounds.Width, statusBounds.Height);
                 //Status
 
 
                 //File size
-                var r21 = item.SubItems[3].Bounds;
-                var lbl2 = listViewUploadJobs.Controls.OfType<Label>().FirstOrDefault(q => q.Name == "lblFileSize" + key);
-                lbl2.SetBounds(r21.X, r21.Y, r21.Width, r21.Height);
+                var sizeBounds = item.SubItems[3].Bounds;
+                var sizeLabel = listViewUploadJobs.Controls.OfType<Label>().FirstOrDefault(q => q.Name == "lblFileSize" + key);
+                sizeLabel.SetBounds(sizeBounds.X, sizeBounds.Y, sizeBounds.Width, sizeBounds.Height);
                 //File size
 
                 //Progress
-                var r = item.SubItems[4].Bounds;
+                var progressBounds = item.SubItems[4].Bounds;
                 var pb = listViewUploadJobs.Controls.OfType<ProgressBar>().FirstOrDefault(q => q.Name == key);
-                pb.SetBounds(r.X, r.Y, r.Width, r.Height);
+                pb.SetBounds(progressBounds.X, progressBounds.Y, progressBounds.Width, progressBounds.Height);
                 //Progress
             }
         }
@@ -1081,22 +1081,22 @@ namespace PSTUploadApplication.Forms
             listViewUploadJobs.Items.Add(item);
 
             #region Status
-            var r11 = item.SubItems[2].Bounds;
-            jobStatusLabel.SetBounds(r11.X, r11.Y, r11.Width, r11.Height);
+            var statusBounds = item.SubItems[2].Bounds;
+            jobStatusLabel.SetBounds(statusBounds.X, statusBounds.Y, statusBounds.Width, statusBounds.Height);
             jobStatusLabel.Name = "lblJobStatus" + key;
             listViewUploadJobs.Controls.Add(jobStatusLabel);
             #endregion
 
             #region File size
-            var r21 = item.SubItems[3].Bounds;
-            fileSize.SetBounds(r21.X, r21.Y, r21.Width, r21.Height);
+            var sizeBounds = item.SubItems[3].Bounds;
+            fileSize.SetBounds(sizeBounds.X, sizeBounds.Y, sizeBounds.Width, sizeBounds.Height);
             fileSize.Name = "lblFileSize" + key;
             listViewUploadJobs.Controls.Add(fileSize);
             #endregion
 
             #region  Progress
-            var r = item.SubItems[4].Bounds;
-            pb.SetBounds(r.X, r.Y, r.Width, r.Height);
+            var progressBounds = item.SubItems[4].Bounds;
+            pb.SetBounds(progressBounds.X, progressBounds.Y, progressBounds.Width, progressBounds.Height);
             // For any status other than Complete the bar is reset to 0. This includes a Stopped
             // job that GetExistingJobs had set to 100.
             if (jobStatus == JobStatus.Complete)
