@@ -583,17 +583,17 @@ namespace PSTUploadApplication.Forms
                 toolStripMenuDeleteJob.Enabled = true;
 
 
-                bool uploadedJob = false;
+                bool unfinishedJob = false;
                 foreach (FileUploadJob job in uploadJobs)
                 {
                     if (job.JobStatus == JobStatus.New || job.JobStatus == JobStatus.Stopped || job.JobStatus == JobStatus.Uploading)
                     {
-                        uploadedJob = true;
+                        unfinishedJob = true;
                         break;
                     }
                 }
 
-                if (uploadedJob == true)
+                if (unfinishedJob == true)
                 {
                     DialogResult dialogResult = MessageBoxEx.Show(this, "Do you want to resume all uploads?", "Confirm Upload", MessageBoxButtons.YesNo);
                     if (dialogResult == DialogResult.Yes)
